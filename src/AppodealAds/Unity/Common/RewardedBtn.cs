@@ -1,0 +1,78 @@
+using UnityEngine;
+using AppodealAds.Unity.Api;
+using AppodealAds.Unity.Common;
+
+namespace AppodealAds.Unity.Common {
+/// <summary>
+/// Rewarded-video button. It hides itself once the game manager reports play.
+/// </summary>
+public class RewardedBtn : MonoBehaviour, IRewardedVideoAdListener {
+	GoogleAnalyticsV3 GA;
+	public GameObject _txt_rewarded;
+	IGameManager _gController;
+	
+	// Use this for initialization
+	void Start () {
+		GA=FindObjectOfType<GoogleAnalyticsV3>();
+		 _gController=FindObjectOfType<IGameManager>();
+		 Appodeal.setRewardedVideoCallbacks(this);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		if(_gController.play==true)gameObject.SetActive(false);
+	}
+	
+	
+	public void ShowTxtRewarded(bool _on)
+	{
+		_txt_rewarded.SetActive(_on);
+	}
+	public  void ShowRewarded_video () {
+		// If no video is loaded yet, the click shows nothing.
+		if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
+		{
+	  	  
+			Appodeal.show(Appodeal.REWARDED_VIDEO);
+		}
+	  Debug.Log("Ads");
+	}
+	
+	
+	
+	public void onRewardedVideoLoaded()
+	{
+			
+	}
+	public void onRewardedVideoFailedToLoad()
+	{
+			
+	}
+	public void onRewardedVideoShown()
+	{
+			
+	}
+	/// <summary>
+	/// A finished video always adds 500 points whatever amount says, then saves the score and
+	/// refreshes the vehicle badge.
+	/// </summary>
+	public void onRewardedVideoFinished(int amount, string name)
+	{
+	  FindObjectOfType<GameController>().totalScore+=500;
+		
+		PlayerPrefs.SetInt("totalScore",FindObjectOfType<GameController>().totalScore);
+		GA.LogEvent("Ads","Rewarded video","Показана реклама за вознаграждение",0);
+		
+		FindObjectOfType<PushVehicle>().RefreshPurchase();
+	}
+	
+	/// <summary>
+	/// The reward text shows again on close, whether or not the video finished.
+	/// </summary>
+	public void onRewardedVideoClosed(bool _bool)
+	{
+			_txt_rewarded.SetActive(true);
+	}
+}
+}

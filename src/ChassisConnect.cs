@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ChassisConnect : MonoBehaviour
+{
+    public bool _onGround;
+
+    private void OnCollisionEnter2D(Collision2D coll)
+    {
+        if (coll.gameObject.layer == 11)
+        {
+            _onGround = true;
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D coll)
+    {
+        if (coll.gameObject.layer == 11)
+        {
+            _onGround = false; 
+        }
+    }
+}
