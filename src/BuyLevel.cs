@@ -17,7 +17,7 @@ public class BuyLevel : MonoBehaviour {
 	
 	public void ButtonNo()
 	{
-		
+		_panelBuy.SetActive(false);
 	}
 	
 	public void PlayClickSound()

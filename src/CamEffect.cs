@@ -13,6 +13,7 @@ public class CamEffect : MonoBehaviour
     private void Start()
     {
         _vig = GetComponent<VignetteAndChromaticAberration>();
+        StartCoroutine(ShowScreen());
     }
 
     private void Update()
