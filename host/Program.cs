@@ -62,12 +62,16 @@ public static class Host {
 		foreach (string s in after.Except(before)) Console.WriteLine("+ " + s);
 	}
 
-	// The first active scene object of that name, depth first.
+	// The first active scene object of that name or path end (Stickman1(Clone)/Head), depth first.
 	public static GameObject Find(string name) {
 		foreach (GameObject root in Player.roots.ToArray())
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())
-				if (t.gameObject.name == name) return t.gameObject;
+				if (("/" + Path(t)).EndsWith("/" + name)) return t.gameObject;
 		throw new ArgumentException("no active object " + name);
+	}
+
+	static string Path(Transform t) {
+		return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;
 	}
 
 	// A UI event wired as in the editor: ARG is an int, a bool, an object's name or text.
@@ -106,11 +110,8 @@ public static class Host {
 	public static List<string> State(GameObject only) {
 		List<string> lines = new List<string>();
 		foreach (GameObject root in only != null ? new[] { only } : Player.roots.ToArray())
-			foreach (Transform t in root.GetComponentsInChildren<Transform>()) {
-				string path = t.gameObject.name;
-				for (Transform p = t.parent; p != null; p = p.parent) path = p.gameObject.name + "/" + path;
-				lines.Add(path + string.Concat(t.gameObject.GetComponentsInChildren<Component>().Where(c => c.gameObject == t.gameObject).Select(Describe)));
-			}
+			foreach (Transform t in root.GetComponentsInChildren<Transform>())
+				lines.Add(Path(t) + string.Concat(t.gameObject.GetComponentsInChildren<Component>().Where(c => c.gameObject == t.gameObject).Select(Describe)));
 		if (only != null) return lines;
 		lines.Add("time scale " + Time.timeScale + ", sound volume " + AudioListener.volume + ", scene " + Application.loadedLevel);
 		string prefs = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt";

@@ -287,14 +287,16 @@ public static class Scenes {
 		for (int i = 0; i < _parts.Length; i++) {
 			GameObject part = Go(_parts[i], man, "Character", 13);
 			Add<SpriteRenderer>(part).sprite = _partSprites[i];
-			Add<Rigidbody2D>(part).isKinematic = true;
+			Rigidbody2D body = Add<Rigidbody2D>(part);
+			body.mass = 0.1f;
+			body.isKinematic = true;
 			Add<BoxCollider2D>(part);
 			if (i > 1) Add<HingeJoint2D>(part).limits = new JointAngleLimits2D { min = -30f, max = 30f };
-			Body body = Add<Body>(part);
+			Body script = Add<Body>(part);
 			GameObject bone = Go("bone", part);
 			Add<SpriteRenderer>(bone).sprite = Sp("bone");
-			Set(body, "_bone", bone);
-			Set(body, "_leftBody", _parts[i].StartsWith("Hand_l") || _parts[i] == "foot_l");
+			Set(script, "_bone", bone);
+			Set(script, "_leftBody", _parts[i].StartsWith("Hand_l") || _parts[i] == "foot_l");
 		}
 		return man;
 	}
