@@ -96,6 +96,11 @@ public class MenuTests {
 		Game.Run("frame", "frame");
 		Assert.True(Game.Get<Button>("Level2").interactable);
 		Assert.False(Game.Shown("BuyLevel2"));
+		// In the game a bought vehicle refreshes its badge.
+		Game.Open(2, "totalScore=600");
+		Game.Run("frame", "click BuyVehicle2", "click OK");
+		Assert.Equal("1", Game.Get<Text>("VehicleBadge/Count").text);
+		Assert.True(Game.Get<Button>("Vehicle2").interactable);
 	}
 
 	[Fact]
@@ -133,7 +138,7 @@ public class MenuTests {
 	public void J24_labels_are_in_the_device_language() {
 		Game.Open(1);
 		Game.Run("frame");
-		Assert.Equal("Play", Game.Get<LocaleString>("Label_play").GetComponentInChildren<Text>().text);
+		Assert.Equal("Exit", Game.Get<LocaleString>("Label_exit").GetComponentInChildren<Text>().text);
 		CultureInfo culture = CultureInfo.CurrentUICulture;
 		CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
 		try {
@@ -172,6 +177,7 @@ public class MenuTests {
 		Image promo = Game.Get<Image>("Promo");
 		Assert.False(promo.enabled);
 		for (int i = 0; i < 500 && !promo.enabled; i++) { Game.Run("frame"); Thread.Sleep(10); }
+		Assert.True(promo.enabled && Game.Get<Button>("Promo").interactable);
 		Assert.Equal(64f, promo.sprite.rect.width);
 		Assert.Contains("[browser] market://details?id=com.example.game", Game.Run("click Promo"));
 	}
