@@ -228,7 +228,7 @@ public static class Scenes {
 		};
 		foreach (string tag in new[] { "Finish", "Nitro", "Oil", "Saw" }) {
 			GameObject g = Go(tag, level, tag);
-			Add<BoxCollider2D>(g).isTrigger = tag != "Saw";
+			Add<BoxCollider2D>(g);
 			if (tag == "Nitro") Add<Nitro>(g).speed = 50f;
 		}
 		GameObject ai = Go("AiCar", level, "Untagged", 9);

@@ -41,7 +41,6 @@ namespace UnityEngine {
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy { get { return _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool on) {

@@ -36,7 +36,6 @@ namespace UnityEngine {
 	public class PhysicsMaterial2D : Object { }
 
 	public class Collider2D : Behaviour {
-		public bool isTrigger;
 		public PhysicsMaterial2D sharedMaterial;
 	}
 	public class BoxCollider2D : Collider2D { }
