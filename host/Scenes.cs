@@ -48,7 +48,8 @@ public static class Scenes {
 	static GameObject Btn(string name, GameObject parent, Action click) {
 		GameObject g = Go(name, parent);
 		Add<Image>(g).sprite = Sp(name);
-		if (click != null) Add<Button>(g).onClick.AddListener(click.Invoke); else Add<Button>(g);
+		Button button = Add<Button>(g);
+		if (click != null) button.onClick.AddListener(click);
 		return g;
 	}
 
@@ -136,8 +137,9 @@ public static class Scenes {
 		Add<Camera>(cam);
 		Add<VignetteAndChromaticAberration>(cam);
 		Add<Camera2DFollow>(cam);
-		Add<CamEffect>(cam)._black = Add<Image>(Go("Black"));
-		cam.GetComponent<CamEffect>()._black.color = new Color(0f, 0f, 0f, 0f);
+		Image black = Add<Image>(Go("Black"));
+		black.color = new Color(0f, 0f, 0f, 0f);
+		Add<CamEffect>(cam)._black = black;
 
 		_partSprites = Array.ConvertAll(_parts, Sp);
 		GameController gc = Controller();
