@@ -76,7 +76,7 @@ public static class Host {
 
 	// A UI event wired as in the editor: ARG is an int, a bool, an object's name or text.
 	static void Call(GameObject g, string[] target, string arg) {
-		Component c = g.GetComponentsInChildren<Component>().First(k => k.gameObject == g && k.GetType().Name == target[0]);
+		Component c = g.GetComponents<Component>().First(k => k.GetType().Name == target[0]);
 		MethodInfo m = c.GetType().GetMethod(target[1]);
 		object[] args = new object[0];
 		if (arg != null) {
@@ -111,7 +111,7 @@ public static class Host {
 		List<string> lines = new List<string>();
 		foreach (GameObject root in only != null ? new[] { only } : Player.roots.ToArray())
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())
-				lines.Add(Path(t) + string.Concat(t.gameObject.GetComponentsInChildren<Component>().Where(c => c.gameObject == t.gameObject).Select(Describe)));
+				lines.Add(Path(t) + string.Concat(t.gameObject.GetComponents<Component>().Select(Describe)));
 		if (only != null) return lines;
 		lines.Add("time scale " + Time.timeScale + ", sound volume " + AudioListener.volume + ", scene " + Application.loadedLevel);
 		string prefs = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt";

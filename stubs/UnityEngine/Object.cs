@@ -62,6 +62,12 @@ namespace UnityEngine {
 			return default(T);
 		}
 
+		public T[] GetComponents<T>() {
+			List<T> list = new List<T>();
+			foreach (Component c in _components) if (c is T t) list.Add(t);
+			return list.ToArray();
+		}
+
 		public T GetComponentInChildren<T>() {
 			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : default(T);
@@ -76,7 +82,7 @@ namespace UnityEngine {
 
 		void Collect<T>(List<T> list) {
 			if (!_active) return;
-			foreach (Component c in _components) if (c is T t) list.Add(t);
+			list.AddRange(GetComponents<T>());
 			foreach (Transform child in transform._children.ToArray()) child.gameObject.Collect(list);
 		}
 
