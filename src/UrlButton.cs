@@ -11,7 +11,7 @@ public class UrlButton : MonoBehaviour {
 	string s1;
 
 			/// <summary>
-			/// The button stays hidden and disabled until both downloads finish.
+			/// The button stays hidden and disabled unless both downloads succeed.
 			/// </summary>
 			IEnumerator Start () {
 
@@ -25,6 +25,7 @@ public class UrlButton : MonoBehaviour {
 
 			WWW www2=new WWW(url2);
 			yield return www2;
+			if (!string.IsNullOrEmpty(www.error) || !string.IsNullOrEmpty(www2.error)) yield break;
 			
 			// The downloaded text is the store package id appended in OpenUrl.
 			s1=www2.text;

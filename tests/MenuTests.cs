@@ -150,6 +150,7 @@ public class MenuTests {
 
 	// Stands for the promo server: http_proxy points the downloads here.
 	static readonly TcpListener _proxy = new TcpListener(IPAddress.Loopback, 0);
+	static bool _promoMissing;
 
 	[ModuleInitializer]
 	internal static void PointDownloadsHere() {
@@ -162,7 +163,7 @@ public class MenuTests {
 					byte[] buffer = new byte[4096];
 					string request = Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
 					byte[] body = request.Contains("ico.png") ? new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 64, 0, 0, 0, 32 } : Encoding.ASCII.GetBytes("com.example.game");
-					stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+					stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + (_promoMissing ? "404 Not Found" : "200 OK") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
 					stream.Write(body);
 				}
 			}
@@ -180,6 +181,12 @@ public class MenuTests {
 		Assert.True(promo.enabled && Game.Get<Button>("Promo").interactable);
 		Assert.Equal(64f, promo.sprite.rect.width);
 		Assert.Contains("[browser] market://details?id=com.example.game", Game.Run("click Promo"));
+		// A failed download leaves the button hidden and off.
+		_promoMissing = true;
+		Game.Open(1);
+		for (int i = 0; i < 100; i++) { Game.Run("frame"); Thread.Sleep(10); }
+		_promoMissing = false;
+		Assert.False(Game.Get<Image>("Promo").enabled || Game.Get<Button>("Promo").interactable);
 	}
 
 	[Fact]

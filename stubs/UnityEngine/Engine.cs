@@ -90,6 +90,7 @@ namespace UnityEngine {
 		Task<byte[]> _task;
 		public WWW(string url) { _task = _http.GetByteArrayAsync(url); }
 		public bool isDone { get { return _task.IsCompleted; } }
+		public string error { get { return _task.IsFaulted ? _task.Exception.InnerException.Message : null; } }
 		public byte[] bytes { get { return _task.IsCompletedSuccessfully ? _task.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		// Width and height come from the PNG header.
