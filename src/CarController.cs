@@ -93,7 +93,7 @@ public class carController : MonoBehaviour {
                     _iManager.flyTime += 1 * Time.deltaTime;
                 }
             }
-            if (_iManager.finish) {
+            if (_iManager.finish && _audio != null) {
                 _audio.mute = true;
             }
         }

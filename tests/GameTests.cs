@@ -83,6 +83,13 @@ public class GameTests {
 		Assert.Equal("42", Game.Get<Text>("CurrentScore").text);
 		Assert.False(Game.Get<Camera2DFollow>("Camera").enabled);
 		Assert.True(Game.Get<AudioSource>("CarBody").mute);
+		// A vehicle with no engine sound finishes too.
+		Game.Open(2);
+		Object.Destroy(Game.Get<TransportManager>("TransportManager").transport[0].GetComponentInChildren<AudioSource>());
+		Game.Run("frame", "call TransportManager TransportManager.AddCar 0");
+		Play();
+		Assert.DoesNotContain("[error]", Game.Run("trigger CarBody Finish", "frame"));
+		Assert.True(Manager.finish);
 	}
 
 	[Fact]
