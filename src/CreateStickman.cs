@@ -69,8 +69,10 @@ public class CreateStickman : MonoBehaviour
             {
                 _buttons[i].interactable = false;
             }
-
-            _buttons[i].interactable = true;
+            else
+            {
+                _buttons[i].interactable = true;
+            }
             if (i == curStick)
             {
                 _buttons[i].image.color = new Color(1, 1, 1, 1);
