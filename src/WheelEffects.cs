@@ -57,6 +57,11 @@ public class WheelEffects : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy()
+	{
+		Destroy(go);
+	}
+	
 	void OnCollisionExit2D(Collision2D _coll)
 	{
 		if(_coll.gameObject.layer==11)
