@@ -165,7 +165,7 @@ public class GameTests {
 	public void A_heavy_hit_wakes_scores_shows_bones_and_slows_time_once() {
 		Game.Open(2, "Blood=1");
 		Play();
-		string output = Game.Run("hit CarRider/spine2 Saw 100");
+		Game.Run("hit CarRider/spine2 Saw 100");
 		Assert.False(Game.Get<Rigidbody2D>("CarRider/Head").isKinematic || Game.Get<Animator>("CarRider").enabled);
 		Assert.Equal(new[] { 2, 2 }, new[] { Manager.scoreUdary, Manager.scorePerelomy });
 		Assert.True(Game.Shown("CarRider/spine2/bone") && Game.Shown("Dust(Clone)") && Game.Shown("Blood(Clone)"));
