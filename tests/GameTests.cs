@@ -13,7 +13,7 @@ public class GameTests {
 	static void Play() { Game.Run("frame", "press Jump", "frame", "release Jump", "frame 2"); }
 
 	[Fact]
-	public void J8_saved_level_and_vehicle_are_spawned_and_swapped() {
+	public void Saved_level_and_vehicle_are_spawned_and_swapped() {
 		Game.Open(2, "curLevel=1", "curPlayer=1");
 		Assert.True(Game.Shown("Level2(Clone)") && Game.Shown("Tractor(Clone)"));
 		PlayerPrefs.SetInt("curPose", 3);
@@ -24,7 +24,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_gas_builds_both_motors_and_starts_play() {
+	public void Gas_builds_both_motors_and_starts_play() {
 		Game.Open(2);
 		Game.Run("frame");
 		Rigidbody2D body = Game.Get<Rigidbody2D>("CarBody");
@@ -50,6 +50,7 @@ public class GameTests {
 		// One push of 1000 on mass 10 over a step; 500 a driven wheel and frame up to speedF + 1000.
 		Assert.Equal(2f, Game.Get<Rigidbody2D>("CarBody").velocity.x, 3);
 		Assert.Equal(new[] { -300f - 500f - 1500f, -300f - 1000f - 2000f }, new[] { front.motor.motorSpeed, back.motor.motorSpeed });
+		Game.Run("release Boom");
 	}
 
 	[Fact]
@@ -73,7 +74,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_finish_banks_the_round_once() {
+	public void Finish_banks_the_round_once() {
 		Game.Open(2, "totalScore=100");
 		Play();
 		Manager.scoreUdary = 40;
@@ -93,7 +94,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_flame_shows_while_boom_is_held() {
+	public void Flame_shows_while_boom_is_held() {
 		Game.Open(2);
 		Game.Run("frame", "press Boom", "frame");
 		Assert.True(Game.Shown("Flame"));
@@ -102,7 +103,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_computer_car_drives_itself() {
+	public void Computer_car_drives_itself() {
 		Game.Open(2);
 		Game.Run("frame");
 		Assert.Equal(new[] { 10f, 20f }, new[] { Game.Get<WheelJoint2D>("AiWheelF").motor.motorSpeed, Game.Get<WheelJoint2D>("AiWheelB").motor.motorSpeed });
@@ -113,7 +114,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J13_a_hard_hit_breaks_the_vehicle_and_drops_the_rider() {
+	public void A_hard_hit_breaks_the_vehicle_and_drops_the_rider() {
 		Game.Open(2);
 		Game.Run("frame", "hit CarChassisF Ground 5");
 		Assert.True(Game.Get<ChassisConnect>("CarChassisF")._onGround);
@@ -131,7 +132,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J14_stickmen_are_placed_at_a_touch_after_a_cool_down() {
+	public void Stickmen_are_placed_at_a_touch_after_a_cool_down() {
 		Game.Open(2);
 		Game.Run("frame", "touch 500 240", "press Create", "frame", "release Create");
 		Assert.False(Game.Shown("Stickman1(Clone)") || Game.Shown("StickPanel"));
@@ -148,7 +149,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J15_a_hero_skin_colours_the_parts() {
+	public void A_hero_skin_colours_the_parts() {
 		Game.Open(2);
 		Play();
 		Game.Run("call CreateStickman CreateStickman.ChangeStick 1", "touch 400 240", "press Create", "frame", "release Create");
@@ -213,7 +214,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J16_scores_are_grouped_by_three_digits() {
+	public void Scores_are_grouped_by_three_digits() {
 		Game.Open(2, "totalScore=1234567");
 		Play();
 		Manager.scoreUdary = 123456;
@@ -223,7 +224,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J17_the_fire_button_shoots_along_the_car() {
+	public void The_fire_button_shoots_along_the_car() {
 		Game.Open(2, "curPlayer=1");
 		Game.Run("frame");
 		Assert.False(Game.Shown("Fire"));
@@ -242,7 +243,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J18_ground_gets_a_collider_along_its_outline() {
+	public void Ground_gets_a_collider_along_its_outline() {
 		Game.Open(2);
 		Game.Run("frame", "frame");
 		GameObject ground = Host.Find("Ground");
@@ -260,7 +261,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J19_wheel_dust_follows_the_ground_contact() {
+	public void Wheel_dust_follows_the_ground_contact() {
 		Game.Open(2);
 		Game.Run("frame", "frame");
 		Game.Get<Transform>("CarWheelF").position = new Vector3(2f, 1f, 0f);
@@ -274,7 +275,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J20_screen_fades_and_respawn() {
+	public void Screen_fades_and_respawn() {
 		Game.Open(2);
 		VignetteAndChromaticAberration vignette = Game.Get<VignetteAndChromaticAberration>("Camera");
 		Game.Run("frame");
@@ -293,7 +294,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J21_game_menu() {
+	public void Game_menu() {
 		Game.Open(2);
 		Game.Run("frame");
 		Assert.Contains("[sound] click", Game.Run("call GameMenu GameMenu.PlayClickSound"));
@@ -310,7 +311,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J22_a_finished_video_pays_500() {
+	public void A_finished_video_pays_500() {
 		Game.Open(2, "totalScore=100");
 		Game.Run("frame");
 		Assert.Equal("1", Game.Get<Text>("VehicleBadge/Count").text);
@@ -334,7 +335,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J23_first_time_hint() {
+	public void First_time_hint() {
 		Game.Open(2);
 		Play();
 		Assert.False(Game.Shown("Gas"));

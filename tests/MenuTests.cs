@@ -14,7 +14,7 @@ using Xunit;
 // Scenes 0 and 1: start screen and main menu.
 public class MenuTests {
 	[Fact]
-	public void J1_launches_are_counted_and_blood_comes_on_the_second() {
+	public void Launches_are_counted_and_blood_comes_on_the_second() {
 		Game.Open(0);
 		Game.Run("frame");
 		Assert.Equal(new[] { 0, 0 }, new[] { PlayerPrefs.GetInt("zapusk"), PlayerPrefs.GetInt("Blood") });
@@ -28,14 +28,14 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J2_play_opens_the_menu() {
+	public void Play_opens_the_menu() {
 		Game.Open(0);
 		Game.Run("frame", "click Play", "frame");
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
-	public void J3_menu_shows_the_saved_score() {
+	public void Menu_shows_the_saved_score() {
 		Game.Open(1);
 		Game.Run("frame");
 		Assert.Equal("Score: 0", Game.Get<Text>("Score").text);
@@ -45,7 +45,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J4_menu_actions() {
+	public void Menu_actions() {
 		Game.Open(1);
 		Game.Run("frame");
 		Assert.Contains("[sound] click", Game.Run("call MainMenu MainMenu.PlayClickSound"));
@@ -64,7 +64,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J5_sound_switch_is_kept_over_a_restart() {
+	public void Sound_switch_is_kept_over_a_restart() {
 		Game.Open(1);
 		Game.Run("frame", "click Sound");
 		Assert.Equal(new[] { 0f, 1f }, new[] { AudioListener.volume, PlayerPrefs.GetInt("sound") });
@@ -78,7 +78,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J6_a_level_is_bought_with_points_through_the_shared_panel() {
+	public void A_level_is_bought_with_points_through_the_shared_panel() {
 		Game.Open(1, "totalScore=500");
 		Game.Run("frame");
 		Assert.Equal("300", Game.Get<ButtonLevel>("BuyLevel2").GetComponentInChildren<Text>().text);
@@ -113,7 +113,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J7_badge_counts_what_the_saved_score_can_buy() {
+	public void Badge_counts_what_the_saved_score_can_buy() {
 		Game.Open(1, "totalScore=700");
 		Game.Run("frame");
 		Assert.Equal("3", Game.Get<Text>("Count").text);
@@ -135,7 +135,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J24_labels_are_in_the_device_language() {
+	public void Labels_are_in_the_device_language() {
 		Game.Open(1);
 		Game.Run("frame");
 		Assert.Equal("Exit", Game.Get<LocaleString>("Label_exit").GetComponentInChildren<Text>().text);
@@ -171,7 +171,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J25_links_open_in_the_browser() {
+	public void Links_open_in_the_browser() {
 		Game.Open(1);
 		Game.Run("frame");
 		Assert.Contains("[browser] https://example.com/game", Game.Run("click Like"));
@@ -190,7 +190,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J26_store_and_analytics_find_their_managers() {
+	public void Store_and_analytics_find_their_managers() {
 		Game.Open(1);
 		Game.Run("frame");
 		PurchaseIABGame store = Game.Get<PurchaseIABGame>("PurchaseIABGame");
