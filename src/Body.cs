@@ -188,10 +188,10 @@ public class Body : MonoBehaviour
     }
 
 
-    private bool hz1;
+    private bool _deadHandAdded;
     void AddDeadHand()
     {
-        if(hz1)
+        if(_deadHandAdded)
         {
             return;
         }
@@ -203,13 +203,13 @@ public class Body : MonoBehaviour
             _go.transform.parent = gameObject.transform;
             _go.transform.localPosition = new Vector3(0, 0, 0);
             _go.transform.localScale = new Vector3(1, 1, 1);
-            hz1 = true;
+            _deadHandAdded = true;
         }
     }
-    private bool hz2;
+    private bool _deadFootAdded;
     void AddDeadFoot()
     {
-        if (hz2)
+        if (_deadFootAdded)
         {
             return;
         }
@@ -221,7 +221,7 @@ public class Body : MonoBehaviour
             _go.transform.parent = gameObject.transform;
             _go.transform.localPosition = new Vector3(0, 0, 0);
             _go.transform.localScale = new Vector3(1, 1, 1);
-            hz2 = true;
+            _deadFootAdded = true;
         }
     }
     private void Update()

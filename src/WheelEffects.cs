@@ -6,7 +6,7 @@ public class WheelEffects : MonoBehaviour {
 	public float speed;
 	Rigidbody2D _body;
 	GameObject go;
-	float _min;
+	float _simulationSpeed;
 	float _min_speed;
 	// Use this for initialization
 	void Start () 
@@ -22,13 +22,13 @@ public class WheelEffects : MonoBehaviour {
 	{
 	 // sqrMagnitude is squared speed, so at 10 units/s it is 100 and particles run 5x.
 	 speed=_body.velocity.sqrMagnitude;
-	  _min=speed*0.05f;
+	  _simulationSpeed=speed*0.05f;
 	  
 	 _min_speed=7f-speed*0.001f;
 	  
 
 	 ParticleSystem.MainModule main=_p_system.main;
-	  main.simulationSpeed=_min;
+	  main.simulationSpeed=_simulationSpeed;
 		
 	}
 	
