@@ -4,15 +4,15 @@ public class Bullet : MonoBehaviour
 {
     public float speed;
     Rigidbody2D _body;
-    Quaternion _startRor;
+    Quaternion _startRot;
     Vector3 _startVRot;
     Vector3 _napr;
 
     private void Start()
     {
         _body = GetComponent<Rigidbody2D>();
-        _startRor = transform.rotation;
-        _startVRot = Vector3.ClampMagnitude(_startRor.eulerAngles, 1);
+        _startRot = transform.rotation;
+        _startVRot = Vector3.ClampMagnitude(_startRot.eulerAngles, 1);
     }
 
     private void Update()

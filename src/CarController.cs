@@ -220,7 +220,7 @@ public class carController : MonoBehaviour {
         GameController gmCtrl = FindObjectOfType<GameController>();
         FindObjectOfType<Camera2DFollow>().enabled = false;
         _iManager._scoreTable.SetActive(true);
-        gmCtrl.totalScore += _iManager.curentScore;
+        gmCtrl.totalScore += _iManager.currentScore;
         PlayerPrefs.SetInt("totalScore", gmCtrl.totalScore);
         _iManager.finish = true;
     }

@@ -41,7 +41,7 @@ public class Chassis : MonoBehaviour
                 }
                 if (_power > 1)
                 {
-                    DestroyVechicle(_power);
+                    DestroyVehicle(_power);
                     if (coll.gameObject.layer != 14 && coll.gameObject.layer != 13)
                     {
                         Physics2D.IgnoreCollision(GetComponent<Collider2D>(), coll.collider);
@@ -88,7 +88,7 @@ public class Chassis : MonoBehaviour
         _detach = true;
     }
 
-    void DestroyVechicle(float _force)
+    void DestroyVehicle(float _force)
     {
         Rigidbody2D[] _body = gameObject.transform.parent.GetComponentsInChildren<Rigidbody2D>();
         for (int i = 0; i < _body.Length; i++)

@@ -20,7 +20,7 @@ public class GameController : MonoBehaviour {
 	/// The round's score, the one carController.Finish banks.
 	/// </summary>
 	public int currentScore {
-		get { return _iManager.curentScore; }
+		get { return _iManager.currentScore; }
 	}
 	
 	/// <summary>

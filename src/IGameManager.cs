@@ -23,7 +23,7 @@ public class IGameManager : MonoBehaviour {
 	/// <summary>
 	/// Hits, fractures and torn parts, plus each whole second of airtime.
 	/// </summary>
-	public int curentScore {
+	public int currentScore {
 		get { return scoreUdary+scorePerelomy+scoreBodyParts+(int)flyTime; }
 	}
 	

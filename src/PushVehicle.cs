@@ -7,7 +7,7 @@ public class PushVehicle : MonoBehaviour {
 	public int[] price;
 	public bool[] open;
 	GameController _gController;
-	 int _totalScore,_avaliable;
+	 int _totalScore,_available;
 	// Use this for initialization
 	void Start () {
 		_gController=FindObjectOfType<GameController>();
@@ -26,7 +26,7 @@ public class PushVehicle : MonoBehaviour {
 	/// </summary>
 	public void RefreshPurchase()
 	{
-		_avaliable=0;
+		_available=0;
 		
 		if(PlayerPrefs.HasKey("totalScore"))
 		{
@@ -41,16 +41,16 @@ public class PushVehicle : MonoBehaviour {
 			  {
 				 if(_totalScore>=price[i])
 					 {
-					  _avaliable++;
+					  _available++;
 					  }
 			  }
 			 
 			 
 			}
-		if(_avaliable>=1)
+		if(_available>=1)
 		{
 			_push.SetActive(true);
-			_push.GetComponentInChildren<Text>().text=string.Empty+_avaliable;
+			_push.GetComponentInChildren<Text>().text=string.Empty+_available;
 		}
 		else {
 			

@@ -7,7 +7,7 @@ public class ScoreTotal : MonoBehaviour {
 	
 	Text _txt;
 	string score_space;
-	int _scoreLenght2,_scoreLenght1;
+	int _scoreLength2,_scoreLength1;
 	public bool isCurrentScore=false;
 	// Use this for initialization
 	void Start () {
@@ -25,11 +25,11 @@ public class ScoreTotal : MonoBehaviour {
 		if(isCurrentScore==false)score_space=string.Empty+_totalScore;
 		if(isCurrentScore==true)score_space=string.Empty+_currentScore;
 		
-		_scoreLenght1=score_space.Length;
+		_scoreLength1=score_space.Length;
 		
 		
-		// _scoreLenght2 stays 0, so every number is grouped.
-		if(_scoreLenght1>_scoreLenght2)
+		// _scoreLength2 stays 0, so every number is grouped.
+		if(_scoreLength1>_scoreLength2)
 		{
 			score_space=SpaceString(score_space);
 		
