@@ -44,9 +44,9 @@ public class ButtonLevel : MonoBehaviour {
 		
 		_txt.text=string.Empty+price;
 		
-		if(PlayerPrefs.HasKey(string.Empty+Name))
+		if(PlayerPrefs.HasKey(Name))
 		{
-			state=PlayerPrefs.GetInt(string.Empty+Name);
+			state=PlayerPrefs.GetInt(Name);
 		   
 		}
 		if(state==1)
@@ -108,7 +108,7 @@ public class ButtonLevel : MonoBehaviour {
 		   
 		   // Both the new score and the flag are written, so the unlock survives a restart.
 		   PlayerPrefs.SetInt("totalScore",_gController.totalScore);
-		   PlayerPrefs.SetInt(string.Empty+Name,state);
+		   PlayerPrefs.SetInt(Name,state);
 		   
 		   gameObject.SetActive(false);
 		   _panel.SetActive(false);

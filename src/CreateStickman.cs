@@ -100,8 +100,7 @@ public class CreateStickman : MonoBehaviour
 
         Vector2 _pos = CnControls.CnInputManager.GetTouch(_touch).position;
         Vector3 _pos3 = cam.ScreenToWorldPoint(new Vector3(_pos.x, _pos.y, 0));
-        int _r = Random.Range(1, 6);
-        FindObjectOfType<PlayerSettings>()._skin = _r;
+        FindObjectOfType<PlayerSettings>()._skin = Random.Range(1, 6);
 
         GameObject _go = Instantiate(goStick[curStick]);
         _go.transform.position = _pos3;

@@ -35,7 +35,7 @@ public class ScoreTotal : MonoBehaviour {
 		
 		}
 		
-		_txt.text=string.Empty+score_space+string.Empty;
+		_txt.text=score_space;
 	}
 	
 	
