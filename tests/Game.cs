@@ -20,6 +20,9 @@ static class Game {
 		Time.timeScale = 1f;
 		AudioListener.volume = 1f;
 		Player.quit = false;
+		// Nothing is held or touched at a start.
+		foreach (string button in new[] { "Jump", "Brake", "Boom", "Turn", "Create" }) CnControls.CnInputManager.Release(button);
+		Input.touches = new Touch[0];
 		Player.build = Scenes.Build;
 		Run("load " + scene);
 	}

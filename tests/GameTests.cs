@@ -50,7 +50,6 @@ public class GameTests {
 		// One push of 1000 on mass 10 over a step; 500 a driven wheel and frame up to speedF + 1000.
 		Assert.Equal(2f, Game.Get<Rigidbody2D>("CarBody").velocity.x, 3);
 		Assert.Equal(new[] { -300f - 500f - 1500f, -300f - 1000f - 2000f }, new[] { front.motor.motorSpeed, back.motor.motorSpeed });
-		Game.Run("release Boom");
 	}
 
 	[Fact]
