@@ -114,8 +114,7 @@ public static class Host {
 				lines.Add(Path(t) + string.Concat(t.gameObject.GetComponents<Component>().Select(Describe)));
 		if (only != null) return lines;
 		lines.Add("time scale " + Time.timeScale + ", sound volume " + AudioListener.volume + ", scene " + Application.loadedLevel);
-		string prefs = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt";
-		if (File.Exists(prefs)) lines.AddRange(File.ReadAllLines(prefs).Select(s => "pref " + s));
+		if (File.Exists(Player.prefsFile)) lines.AddRange(File.ReadAllLines(Player.prefsFile).Select(s => "pref " + s));
 		return lines;
 	}
 

@@ -13,13 +13,13 @@ namespace UnityEngine {
 		public static int frameCount;
 	}
 
-	// Kept in a file, so a restart keeps them: PLAYERPREFS_FILE names it, else PlayerPrefs.txt.
+	// Kept in a file (Player.prefsFile), so a restart keeps them.
 	public static class PlayerPrefs {
 		static string _file;
 		static Dictionary<string, int> _keys;
 
 		static Dictionary<string, int> Keys() {
-			string file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt";
+			string file = Player.prefsFile;
 			if (_file != file) {
 				_file = file;
 				_keys = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
